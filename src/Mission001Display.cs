@@ -90,10 +90,9 @@ public class Mission001Display : MonoBehaviour {
             GameController.Instance.activatedCount = 0;
             GameController.missionQtd = 3;
 
-            StartCoroutine(SaveStatus());
+            // The save runs on the GameController, which outlives this component destroyed below.
+            GameController.Instance.StartCoroutine(SaveStatus());
 
-            // Destroying the component after the 5 second wait means the save coroutine stops with
-            // it, so its one-second delays may not finish.
             Destroy(this);
         }
 
