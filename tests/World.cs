@@ -15,7 +15,7 @@ public abstract class World : IDisposable
 
     static World()
     {
-        var dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+        var dir = Path.Combine(Path.GetTempPath(), "game-tests");
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
         SaveFile = Path.Combine(Application.persistentDataPath, "savedGame.save");
     }
