@@ -167,7 +167,7 @@ namespace UnityEngine
         {
             for (var t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.Attributes.HasFlag(FieldAttributes.NotSerialized))
+                    if (f.IsPublic || f.IsDefined(typeof(SerializeField)))
                         f.SetValue(to, Remap(f.GetValue(from), map));
         }
 

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (not Unity itself): what is drawn, heard or animated. Nothing is
 // rendered, mixed or animated; each component holds what the scripts set so that it can be read back.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,7 +22,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         /// <summary>Every clip played, in order.</summary>
-        [NonSerialized] public readonly List<AudioClip> played = new List<AudioClip>();
+        public List<AudioClip> played { get; } = new List<AudioClip>();
         public void Play() => played.Add(clip);
         public void PlayOneShot(AudioClip clip) => played.Add(clip);
         public void PlayOneShot(AudioClip clip, float volumeScale) => played.Add(clip);

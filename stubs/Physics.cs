@@ -61,7 +61,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
         public Transform transform => collider?.transform;
     }
@@ -79,7 +78,7 @@ namespace UnityEngine
                 if (Enter(c.bounds, origin, dir, out float d) && d <= maxDistance && d < nearest)
                 {
                     nearest = d;
-                    hitInfo = new RaycastHit { point = origin + dir * d, distance = d, collider = c };
+                    hitInfo = new RaycastHit { point = origin + dir * d, collider = c };
                 }
             return hitInfo.collider != null;
         }

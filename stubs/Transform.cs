@@ -34,7 +34,6 @@ namespace UnityEngine
         }
 
         public Transform root => ReferenceEquals(parentTransform, null) ? this : parentTransform.root;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         Vector3 lossyScale => ReferenceEquals(parentTransform, null) ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
