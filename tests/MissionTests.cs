@@ -160,16 +160,6 @@ public class MissionTests : World
         Assert.Equal(0, gc.activatedCount + gc.objectCount);
     }
 
-    static GameObject Platform()
-    {
-        var go = Obj("platform");
-        var p = go.AddComponent<MovingPlatform>();
-        p.wayPoints = new[] { Obj("way") };
-        p.wayPoints[0].transform.position = Vector3.right * 9;
-        p.animSB = p.animSBF = go.AddComponent<Animator>();
-        return go;
-    }
-
     [Fact]
     public void Mission4RunsPlatformsAndStagesUpTo20()
     {
@@ -181,8 +171,8 @@ public class MissionTests : World
             slot.AddComponent<Collider>();
             slot.AddComponent<MovingObjectGeneric>().enabled = false;
         }
-        var platform = texts[2] = Platform();
-        texts[24] = Platform();
+        var platform = texts[2] = Platform(Vector3.right * 9).gameObject;
+        texts[24] = Platform(Vector3.right * 9).gameObject;
         var pc = Body("pc").AddComponent<PCController>();
         var items = pc.itensTD = Slots(5, true);
         var player = Body("player", "Player");
@@ -230,7 +220,7 @@ public class MissionTests : World
         GameController.missionQtd = 5;
         var done = Obj("done", active: false);
         done.AddComponent<Mission004Display>().missionText = texts;
-        texts[24] = Platform();
+        texts[24] = Platform(Vector3.right * 9).gameObject;
         done.SetActive(true);
         Assert.False(done.activeSelf || texts[21].activeSelf);
         Assert.Equal(3, texts[24].GetComponent<MovingPlatform>().speed);

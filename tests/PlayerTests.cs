@@ -6,8 +6,6 @@ using Xunit;
 
 public class PlayerTests : World
 {
-    class Count : MonoBehaviour { public static int n; void Awake() => n++; }
-
     static PointerEventData P(float x, float y, int id = 0) => new PointerEventData { pointerId = id, position = new Vector2(x, y) };
 
     static T Add<T>(string name, string tag = "Untagged") where T : Component, new() => Obj(name, tag).AddComponent<T>();
@@ -80,9 +78,8 @@ public class PlayerTests : World
     [Fact]
     public void ShootersFireAtTheirRatePoolsReloadAndBulletsFlyAndHit()
     {
-        Count.n = 0;
         var shot = Engine.Prefab("shot");
-        shot.AddComponent<Count>();
+        shot.AddComponent<Spawned>();
         var keys = Add<PlayerShoot>("keys");
         keys.gameObject.AddComponent<AudioSource>();
         keys.bullet = shot; keys.fireRate = 0.5f;
@@ -90,10 +87,10 @@ public class PlayerTests : World
         keys.sparkles = Obj("sparkles");
         Input.SetButton("Fire1", true);
         Engine.Run(1);
-        Assert.Equal(2, Count.n);
+        Assert.Equal(2, Spawned.all.Count);
         Input.SetButton("Fire3", true);
         Engine.Run(1);
-        Assert.Equal(2, Count.n);
+        Assert.Equal(2, Spawned.all.Count);
         Input.SetButton("Fire1", false);
 
         var bullet = Engine.Prefab("bullet");
@@ -270,10 +267,9 @@ public class PlayerTests : World
     public void ImpactOver20OrDeathColliderKillsPoisonGroundPoisonsNoSaveOffGround()
     {
         Obj("bar", "HB");
-        Count.n = 0;
         var doll = Engine.Prefab("doll");
         doll.AddComponent<RagdollGO>();
-        doll.AddComponent<Count>();
+        doll.AddComponent<Spawned>();
         var a = Body("a", "Player").AddComponent<PlayerHealth>();
         var b = Body("b", "Player").AddComponent<PlayerHealth>();
         a.ragDoll = b.ragDoll = doll;
@@ -286,10 +282,10 @@ public class PlayerTests : World
         Assert.Equal(96, a.cur_Health);
         a.gameObject.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = new Vector3(0, 15, 15) });
         Assert.False(a);
-        Assert.Equal(1, Count.n);
+        Assert.Equal(1, Spawned.all.Count);
         Enter(b.gameObject, Body("dc", "DeathCollider"));
         Assert.False(b);
-        Assert.Equal(2, Count.n);
+        Assert.Equal(2, Spawned.all.Count);
         Engine.Run(0.1f);
         Assert.False(File.Exists(SaveFile));
     }

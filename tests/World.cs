@@ -1,9 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Records every live copy made of a prefab that carries it.</summary>
+class Spawned : MonoBehaviour
+{
+    public static List<GameObject> all = new List<GameObject>();
+    void Awake() => all.Add(gameObject);
+}
 
 /// <summary>Each test starts from a cleared world with a GameController (and SaveTheGame) in it.</summary>
 public abstract class World : IDisposable
@@ -25,6 +34,7 @@ public abstract class World : IDisposable
         Engine.Reset();
         File.Delete(SaveFile);
         SaveAndLoadGame.saveGames.Clear();
+        Spawned.all.Clear();
         GameController.missionQtd = 0;
         Console.SetOut(log);
         gc = Obj("GameController").AddComponent<GameController>();
@@ -56,6 +66,20 @@ public abstract class World : IDisposable
         var slots = new GameObject[count];
         for (int i = 0; i < count; i++) slots[i] = Obj("slot" + i, active: active);
         return slots;
+    }
+
+    /// <summary>A MovingPlatform tagged Platform, with its way points, exhaust, explosion and animators.</summary>
+    protected static MovingPlatform Platform(params Vector3[] wps)
+    {
+        var go = Body("platform", "Platform");
+        var mp = go.AddComponent<MovingPlatform>();
+        mp.wayPoints = wps.Select(p => { var w = Obj("wp"); w.transform.position = p; return w; }).ToArray();
+        mp.wPradius = 0.01f;
+        mp.Exhaust = Obj("exhaust", active: false);
+        mp.explosion = Obj("explosion", active: false);
+        mp.animSB = go.AddComponent<Animator>();
+        mp.animSBF = Obj("f").AddComponent<Animator>();
+        return mp;
     }
 
     protected static void Enter(GameObject trigger, GameObject other) => trigger.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());

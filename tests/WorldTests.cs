@@ -4,17 +4,8 @@ using UnityEngine;
 using UnityStandardAssets.Effects;
 using Xunit;
 
-/// <summary>Records every live copy made of a prefab built with Fab.</summary>
-class Spawned : MonoBehaviour
-{
-    public static List<GameObject> all = new List<GameObject>();
-    void Awake() => all.Add(gameObject);
-}
-
 public class WorldTests : World
 {
-    public WorldTests() => Spawned.all.Clear();
-
     static GameObject Fab(string name)
     {
         var p = Engine.Prefab(name);
@@ -169,6 +160,7 @@ public class WorldTests : World
     public void PlatformLoopsCarriesRiderAndStopsThenExplodes()
     {
         var mp = Platform(V(2, 0, 0), V(2, 0, 2), V(0, 0, 2), Vector3.zero);
+        mp.speed = 2;
         var go = mp.gameObject;
         var rider = Body("rider");
         var gp = rider.AddComponent<GetParent>();
@@ -198,25 +190,12 @@ public class WorldTests : World
         Assert.False(go);
     }
 
-    static MovingPlatform Platform(params Vector3[] wps)
-    {
-        var go = Body("platform", "Platform");
-        var mp = go.AddComponent<MovingPlatform>();
-        mp.wayPoints = wps.Select(p => { var w = Obj("wp"); w.transform.position = p; return w; }).ToArray();
-        mp.speed = 2;
-        mp.wPradius = 0.01f;
-        mp.Exhaust = Obj("exhaust", active: false);
-        mp.explosion = Obj("explosion", active: false);
-        mp.animSB = go.AddComponent<Animator>();
-        mp.animSBF = Obj("f").AddComponent<Animator>();
-        return mp;
-    }
-
     [Fact]
     public void LatePlatformDropsItsLastStopAndLandsAtObstacles()
     {
         Assert.False(Obj("r").AddComponent<GetParent>().enabled);
         var mp = Platform(new Vector3[6]);
+        mp.speed = 2;
         gc.activatedCount = 20;
         Engine.Frame(0.1f);
         Enter(mp.gameObject, Body("player", "Player"));
