@@ -189,7 +189,8 @@ namespace UnityEngine
         /// <summary>Wraps t into 0 up to length.</summary>
         public static float Repeat(float t, float length) => Clamp(t - MathF.Floor(t / length) * length, 0, length);
 
-        static readonly int[] perm = Enumerable.Range(0, 256).OrderBy(i => new System.Random(i * 7919).Next()).ToArray();
+        static readonly System.Random seeded = new System.Random(0);
+        static readonly int[] perm = Enumerable.Range(0, 256).OrderBy(i => seeded.Next()).ToArray();
         static int P(int i) => perm[i & 255];
         static float Fade(float t) => t * t * t * (t * (t * 6 - 15) + 10);
         static float Grad(int h, float x, float y) => ((h & 1) == 0 ? x : -x) + ((h & 2) == 0 ? y : -y);
@@ -199,9 +200,10 @@ namespace UnityEngine
         {
             int xi = (int)MathF.Floor(x), yi = (int)MathF.Floor(y);
             float xf = x - xi, yf = y - yi, u = Fade(xf), v = Fade(yf);
-            float bottom = Grad(P(P(xi) + yi), xf, yf) + (Grad(P(P(xi + 1) + yi), xf - 1, yf) - Grad(P(P(xi) + yi), xf, yf)) * u;
-            float top = Grad(P(P(xi) + yi + 1), xf, yf - 1) + (Grad(P(P(xi + 1) + yi + 1), xf - 1, yf - 1) - Grad(P(P(xi) + yi + 1), xf, yf - 1)) * u;
-            return Clamp01(((bottom + (top - bottom) * v) + 1) / 2);
+            float g00 = Grad(P(P(xi) + yi), xf, yf), g10 = Grad(P(P(xi + 1) + yi), xf - 1, yf);
+            float g01 = Grad(P(P(xi) + yi + 1), xf, yf - 1), g11 = Grad(P(P(xi + 1) + yi + 1), xf - 1, yf - 1);
+            float bottom = g00 + (g10 - g00) * u, top = g01 + (g11 - g01) * u;
+            return Clamp01((bottom + (top - bottom) * v + 1) / 2);
         }
     }
 
