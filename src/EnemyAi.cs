@@ -39,7 +39,7 @@ public class EnemyAi : MonoBehaviour {
 
         // When the first ray misses, hit holds the second ray's result; the || stops at the first
         // ray when it hits.
-        if (Physics.Raycast(transform.position +transform.forward * 7, transform.forward, out hit, range) || Physics.Raycast(transform.position - transform.right * 7, transform.forward, out hit, range))
+        if (Physics.Raycast(transform.position +transform.right * 7, transform.forward, out hit, range) || Physics.Raycast(transform.position - transform.right * 7, transform.forward, out hit, range))
         {
             if (hit.collider.gameObject.CompareTag("Obstacles"))
             {
@@ -59,8 +59,6 @@ public class EnemyAi : MonoBehaviour {
             }
         }
 
-        // The debug lines do not all match the cast rays: this one starts at +right, while the
-        // forward cast starts at +forward.
         Debug.DrawRay(transform.position + transform.right * 7, transform.forward * 20, Color.red);
         Debug.DrawRay(transform.position - transform.right * 7, transform.forward * 20, Color.red);
         Debug.DrawRay(transform.position - transform.forward * 4, -transform.right * 20, Color.yellow);

@@ -26,7 +26,7 @@ public class EnemyFollow : MonoBehaviour
     void Start()
     {
         cur_Health = max_Health;
-        if (Player == null)
+        if (Player == null && GameObject.FindWithTag("Player"))
             Player = GameObject.FindWithTag("Player").transform;
         else
             return;
@@ -78,13 +78,14 @@ public class EnemyFollow : MonoBehaviour
         }
 
         // With the player gone, the enemy plays Victory and LoadSceneGO loads scene index 5 after
-        // 5 seconds.
+        // 5 seconds. It is started once: the script then stops updating, and the coroutine goes on.
         if (Player == null)
         {
             anim.SetBool("JumpAttack", false);
             anim.SetBool("TouchPlayer", false);
             anim.SetBool("Victory", true);
             StartCoroutine(LoadSceneGO());           
+            this.enabled = false;
         }
     }
 

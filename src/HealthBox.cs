@@ -15,6 +15,7 @@ public class HealthBox : MonoBehaviour
 	{
 		if(other.CompareTag("Player"))
 		{
+			GetComponent<Collider>().enabled = false;
 			StartCoroutine(DestroyGO());
 		}
 	}

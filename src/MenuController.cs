@@ -64,14 +64,15 @@ public class MenuController : MonoBehaviour
 		// ativar imagem de saving
 		saving.SetActive(true);
 		
-		yield return new WaitForSeconds(1.0f);
+		// Real time, as the open menu has paused the game
+		yield return new WaitForSecondsRealtime(1.0f);
 		
 		saving.SetActive (false);
 		
-		yield return new WaitForSeconds(0.5f);
+		yield return new WaitForSecondsRealtime(0.5f);
 		
 		// desativa menu
-		menu.SetActive (false);
+		CloseMenu();
 		
 		Debug.Log("ativou imagem");
 	}

@@ -54,11 +54,12 @@ public class Mission001Display : MonoBehaviour {
         // missionFinished with missionQtd 2 does anything lasting.
         StartCoroutine(CutsceneMission001());
 
-        // Four counted objects while on mission 1 put out one "Fire" object and reset the counter,
-        // so each further group of four removes another.
+        // Four counted objects while on mission 1 put out one "Fire" object, while one is left, and
+        // reset the counter, so each further group of four removes another.
         if (GameController.Instance.objectCount == 4 && GameController.missionQtd == 1)
         {
-            GameObject.FindGameObjectWithTag("Fire").SetActive(false);
+            if (GameObject.FindGameObjectWithTag("Fire"))
+                GameObject.FindGameObjectWithTag("Fire").SetActive(false);
             GameController.Instance.objectCount = 0;
         }
 
@@ -111,9 +112,9 @@ public class Mission001Display : MonoBehaviour {
             missionText[0].SetActive(true);
         }
 
-        // Entering while finished hands the mission in; isMissionFinished is set in Update once
-        // the fires are gone.
-        if (other.CompareTag("Player") && isMissionFinished)
+        // Entering while finished hands the mission in, once; isMissionFinished is set in Update
+        // once the fires are gone.
+        if (other.CompareTag("Player") && isMissionFinished && !missionDone)
         {
             missionDone = true;
             StartCoroutine(DisableMission());

@@ -95,7 +95,7 @@ public class Mission002Display : MonoBehaviour {
 			missionText[0].SetActive(true);
 		}
 
-		if (other.CompareTag("Player") && isMissionFinished)
+		if (other.CompareTag("Player") && isMissionFinished && !missionDone)
 		{
 			missionDone = true;
             StartCoroutine(DisableMission());

@@ -96,7 +96,7 @@ public class MissionDisplay : MonoBehaviour {
             missionText[0].SetActive(true);
         }
 
-        if (other.CompareTag("Player") && isMissionFinished)
+        if (other.CompareTag("Player") && isMissionFinished && !missionDone)
         {
             missionDone = true;
             StartCoroutine(DisableMission());

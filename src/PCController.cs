@@ -72,8 +72,10 @@ public class PCController : MonoBehaviour {
         yield return new WaitForSeconds(2);
         itensTD[2].SetActive(false);
         yield return new WaitForSeconds(1);
-        // Raising the count to 19 starts Mission004Display's fifth mover.
-        GameController.Instance.activatedCount++;
+        // Raising the count to 19 starts Mission004Display's fifth mover; a sequence started again
+        // by entering twice finds it raised already.
+        if (GameController.Instance.activatedCount == 18)
+            GameController.Instance.activatedCount++;
         
     }
 

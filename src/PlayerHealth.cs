@@ -42,7 +42,8 @@ public class PlayerHealth : MonoBehaviour {
 	void LateUpdate () {
         
         // Catches health that reached 0 from outside this class, such as the boss trigger, which
-        // only lowers the value.
+        // only lowers the value. The paths below that spawn the ragdoll switch this script off, so
+        // it does not spawn a second one before the object is gone at the end of the frame.
         if(cur_Health <= 0)
         {
             Instantiate(ragDoll, transform.position, transform.rotation);
@@ -75,6 +76,7 @@ public class PlayerHealth : MonoBehaviour {
             {
                 Instantiate(ragDoll, transform.position, transform.rotation);
                 Destroy(gameObject);
+                enabled = false;
             }
         }
     }
@@ -91,6 +93,7 @@ public class PlayerHealth : MonoBehaviour {
             {
                 Instantiate(ragDoll, transform.position, transform.rotation);
                 Destroy(gameObject);
+                enabled = false;
             }
         }
 
@@ -118,6 +121,7 @@ public class PlayerHealth : MonoBehaviour {
         {
             Instantiate(ragDoll, transform.position, transform.rotation);
             Destroy(gameObject);
+            enabled = false;
         }
     }
 
@@ -130,6 +134,7 @@ public class PlayerHealth : MonoBehaviour {
         {
             Instantiate(ragDoll, transform.position, transform.rotation);
             Destroy(gameObject);
+            enabled = false;
         }
     }
 
@@ -142,6 +147,7 @@ public class PlayerHealth : MonoBehaviour {
         {
             Instantiate(ragDoll, transform.position, transform.rotation);
             Destroy(gameObject);
+            enabled = false;
         }
     }
 

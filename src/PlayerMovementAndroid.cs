@@ -54,19 +54,16 @@ public class PlayerMovementAndroid : MonoBehaviour {
         {
             GameController.Instance.gameLoad = false;
         }
-        // An early return skips everything below it. With touchPad set in the inspector, runButton
-        // is not looked up and turning is not set to 80.
+        // The touch pad and the run button are looked up unless set in the inspector.
         if (touchPad == null)
         {
             touchPad = GameObject.FindGameObjectWithTag("touchPad").GetComponent<SimpleTouchPad>();
         }
-        else return;
 
         if(runButton == null)
         {
             runButton = GameObject.FindGameObjectWithTag("runButton").GetComponent<CanRunScript>();
         }
-        else return;
 
         turning = 80f;
 

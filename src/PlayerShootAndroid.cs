@@ -35,14 +35,11 @@ public class PlayerShootAndroid : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Every early return in Start skips the rest, including the pool and sparkles set-up. The
-        // full set-up runs only when bulletDisplay, shootButton and touchPad are left empty.
-        if (bulletDisplay != null)
+        // bulletDisplay, shootButton and touchPad are looked up unless set in the inspector.
+        if (bulletDisplay == null)
         {
-            return;
+            bulletDisplay = GameObject.FindGameObjectWithTag("FireCount").GetComponent<Text>();
         }
-
-        bulletDisplay = GameObject.FindGameObjectWithTag("FireCount").GetComponent<Text>();
         bulletLeft = GameController.Instance.BulletPack;
         bulletDisplay.text = string.Empty + bulletLeft.ToString();
 
@@ -51,13 +48,9 @@ public class PlayerShootAndroid : MonoBehaviour
         {
             shootButton = GameObject.FindGameObjectWithTag("firePad").GetComponent<TouchPadButton>();
         }
-        else
-            return;
 
             if (touchPad == null)
                 touchPad = GameObject.FindGameObjectWithTag("touchPad").GetComponent<SimpleTouchPad>();
-            else
-            return;
 
         sparkles.SetActive(false);
         bullets = new List<GameObject>();
@@ -108,9 +101,9 @@ public class PlayerShootAndroid : MonoBehaviour
                 shootButton.enabled = true;
                 }
 
-            // Standing still with an empty magazine plays Reload, while moving forward or back
-            // plays WalkReload. Both start ReloadTime.
-            if (bulletLeft == 0 && direction.x == 0 && direction.y == 0)
+            // Standing or turning on the spot with an empty magazine plays Reload, while moving
+            // forward or back plays WalkReload. Both start ReloadTime.
+            if (bulletLeft == 0 && direction.y == 0)
             {
                 playerAnim.SetBool("Reload", true);
                 playerAnim.SetBool("Idle", false);
@@ -123,7 +116,7 @@ public class PlayerShootAndroid : MonoBehaviour
             
             }
 
-            if(bulletLeft <= 0 && direction.x == 0 && direction.y == 0)
+            if(bulletLeft <= 0 && direction.y == 0)
             {
                 playerAnim.SetBool("Reload", true);
                 playerAnim.SetBool("Idle", false);

@@ -35,14 +35,11 @@ public class PlayerShootAndroidShip : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Each early return ends Start before the pool is built. The full set-up runs only when
-        // bulletDisplay, shootButton and touchPad are left empty.
-        if (bulletDisplay != null)
+        // bulletDisplay, shootButton and touchPad are looked up unless set in the inspector.
+        if (bulletDisplay == null)
         {
-            return;
+            bulletDisplay = GameObject.FindGameObjectWithTag("FireCount").GetComponent<Text>();
         }
-
-        bulletDisplay = GameObject.FindGameObjectWithTag("FireCount").GetComponent<Text>();
         bulletLeft = GameController.Instance.BulletPack;
         bulletDisplay.text = string.Empty + bulletLeft.ToString();
 
@@ -51,13 +48,9 @@ public class PlayerShootAndroidShip : MonoBehaviour
         {
             shootButton = GameObject.FindGameObjectWithTag("firePad").GetComponent<TouchPadButton>();
         }
-        else
-            return;
 
             if (touchPad == null)
                 touchPad = GameObject.FindGameObjectWithTag("touchPad").GetComponent<SimpleTouchPad>();
-            else
-            return;
 
         bullets = new List<GameObject>();
         // One pooled bullet per round in the starting magazine.

@@ -43,6 +43,7 @@ public class SaveTheGame : MonoBehaviour
         DataToSave.currentData.gcAdvertiseOFF = GameController.Instance.advertiseOFF;
         DataToSave.currentData.gcMissionQtd = GameController.missionQtd;
         DataToSave.currentData.gcActivatedCount = GameController.Instance.activatedCount;
+        DataToSave.currentData.gcGameSalvo = true;
 
 
         DataToSave.currentData.PositionX = GameController.Instance.gcPositionX;
@@ -67,6 +68,7 @@ public class SaveTheGame : MonoBehaviour
         DataToSave.currentData.gcBulletPack = GameController.Instance.BulletPack;
         DataToSave.currentData.gcRadarAtivado = GameController.Instance.radarAtivado;
         DataToSave.currentData.gcAdvertiseOFF = GameController.Instance.advertiseOFF;
+        DataToSave.currentData.gcGameSalvo = true;
 
         DataToSave.currentData.PositionX = GameController.Instance.gcPositionX;
         DataToSave.currentData.PositionY = GameController.Instance.gcPositionY;
@@ -80,8 +82,12 @@ public class SaveTheGame : MonoBehaviour
     public void LoadGame()
     {
         SaveAndLoadGame.Load();
-        // Uses the most recent record. At least one record must exist; with an empty list the
-        // index is -1 and the lookup throws.
+        // Uses the most recent record; with none, nothing is loaded.
+        if (SaveAndLoadGame.saveGames.Count == 0)
+        {
+            Debug.Log("Não tem nada salvo");
+            return;
+        }
         DataToSave games = SaveAndLoadGame.saveGames[SaveAndLoadGame.saveGames.Count - 1];
 
         // Only the scene id, the saved flag and the mission count are restored here. Score, cash,

@@ -34,11 +34,11 @@ public class EFAction : MonoBehaviour{
     void Start () {
         //Lifebar
         cur_Health = max_Health;
-        Player = GameObject.FindWithTag("Player").transform;
-        if(Player == null)
+        if(GameObject.FindWithTag("Player") == null)
         {
             return;
         }
+        Player = GameObject.FindWithTag("Player").transform;
     }
 	
 	// Update is called once per frame
@@ -88,9 +88,10 @@ public class EFAction : MonoBehaviour{
             anim.SetBool("JumpAttack", false);
             anim.SetBool("TouchPlayer", false);
             anim.SetBool("Victory", true);
-            // Started every frame while the player is missing; each copy loads scene 5 after 5
+            // Started once: the script then stops updating, and the coroutine loads scene 5 after 5
             // seconds.
             StartCoroutine(LoadSceneGO());
+            this.enabled = false;
         }
 
 

@@ -30,6 +30,7 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.now += Time.deltaTime;
+            Time.realNow += seconds;
             var all = objects.Where(go => go.Live).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
             foreach (var mb in all)
                 if (!mb.started && Ready(mb))
@@ -45,7 +46,7 @@ namespace UnityEngine
                 if (Ready(due.owner)) Call(due.owner, due.method);
             }
             foreach (var c in coroutines.ToList())
-                if (!c.done && c.frame < Time.frameCount && Time.time >= c.resumeAt) Step(c);
+                if (!c.done && c.frame < Time.frameCount && (c.realtime ? (float)Time.realNow : Time.time) >= c.resumeAt) Step(c);
             Send(all, "LateUpdate");
             foreach (var op in AsyncOperation.pending.ToList()) op.Advance();
             Input.EndFrame();
@@ -65,7 +66,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             AsyncOperation.pending.Clear();
-            Time.now = Time.deltaTime = 0;
+            Time.now = Time.realNow = Time.deltaTime = 0;
             Time.timeScale = 1;
             Time.frameCount = 0;
             Input.Clear();
@@ -134,7 +135,9 @@ namespace UnityEngine
                 return;
             }
             c.frame = Time.frameCount;
-            c.resumeAt = Time.time + (c.routine.Current is WaitForSeconds w ? w.seconds : 0);
+            c.realtime = c.routine.Current is WaitForSecondsRealtime;
+            c.resumeAt = c.routine.Current is WaitForSecondsRealtime r ? (float)Time.realNow + r.seconds
+                : Time.time + (c.routine.Current is WaitForSeconds w ? w.seconds : 0);
         }
 
         /// <summary>Calls a script's own method by name, with or without one argument.</summary>
@@ -187,6 +190,8 @@ namespace UnityEngine
     public static class Time
     {
         internal static double now;
+        /// <summary>Time that passes whatever Time.timeScale is; WaitForSecondsRealtime waits on it.</summary>
+        internal static double realNow;
         public static float time => (float)now;
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;

@@ -193,7 +193,8 @@ namespace UnityEngine
         static readonly int[] perm = Enumerable.Range(0, 256).OrderBy(i => seeded.Next()).ToArray();
         static int P(int i) => perm[i & 255];
         static float Fade(float t) => t * t * t * (t * (t * 6 - 15) + 10);
-        static float Grad(int h, float x, float y) => ((h & 1) == 0 ? x : -x) + ((h & 2) == 0 ? y : -y);
+        /// <summary>A unit gradient at one of 256 angles, so no line through the noise is flat.</summary>
+        static float Grad(int h, float x, float y) => MathF.Cos(h * MathF.PI / 128) * x + MathF.Sin(h * MathF.PI / 128) * y;
 
         /// <summary>Smooth gradient noise in 0..1.</summary>
         public static float PerlinNoise(float x, float y)

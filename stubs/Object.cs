@@ -223,13 +223,20 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal float resumeAt;
         internal int frame;
-        internal bool done;
+        internal bool done, realtime;
     }
 
     public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    /// <summary>Waits in real time, so it also ends while Time.timeScale is 0.</summary>
+    public sealed class WaitForSecondsRealtime
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Constructor)]

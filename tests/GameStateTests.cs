@@ -77,8 +77,9 @@ public class GameStateTests : World
         l.LoadSaveGame();
         Assert.Contains("Não tem nada salvo", log.ToString());
         Assert.False(l.loadingScreen.activeSelf || gc.gameLoad);
-        SceneManager.LoadScene(4);
         var save = gc.GetComponent<SaveTheGame>();
+        save.LoadGame();
+        SceneManager.LoadScene(4);
         save.SaveGame();
         (gc.score, gc.cash, gc.healthPack, gc.BulletPack, gc.radarAtivado, gc.activatedCount) = (7, 30, 2, 5, true, 3);
         (gc.gcPositionX, gc.gcPositionY, gc.gcPositionZ) = (1, 2, 3);
@@ -90,6 +91,7 @@ public class GameStateTests : World
         GameController.missionQtd = 0;
         save.LoadGame();
         Assert.Equal(2, GameController.missionQtd);
+        Assert.True(gc.gameSalvo);
 
         // A fresh start from the main menu: new GameController, nothing in memory.
         SceneManager.LoadScene(1);
@@ -102,6 +104,7 @@ public class GameStateTests : World
         {
             var o = Obj("player", "Player");
             o.AddComponent<Animator>();
+            Obj("run", "runButton").AddComponent<CanRunScript>();
             p = o.AddComponent<PlayerMovementAndroid>();
             (p.player, p.touchPad) = (o.transform, o.AddComponent<SimpleTouchPad>());
         };
@@ -138,6 +141,10 @@ public class GameStateTests : World
         Assert.True(menu.activeSelf);
         Assert.False(m.bSave.interactable);
         Assert.Equal(0, Time.timeScale);
+        m.SaveGameImage();
+        Engine.Run(1.5f, 0.5f);
+        Assert.False(saving.activeSelf || menu.activeSelf);
+        Assert.Equal(1, Time.timeScale);
         m.CloseMenu();
         Assert.False(menu.activeSelf);
         Assert.Equal(1, Time.timeScale);

@@ -35,6 +35,7 @@ public class MissionTests : World
         Assert.True(mission.isMissionFinished);
 
         Enter(giver, player);
+        Enter(giver, player);
         Engine.Run(1.9f);
         Assert.Equal(0, GameController.missionQtd);
         Engine.Run(0.2f);
@@ -87,7 +88,10 @@ public class MissionTests : World
         Assert.False(spot.activeSelf || ext.fireParticle.activeSelf || fire.activeSelf);
         Assert.Equal(0, gc.objectCount);
         Assert.True(mission.isMissionFinished && texts[2].activeSelf);
+        gc.objectCount = 4;
+        Engine.Frame(0.1f);
 
+        Enter(giver, player);
         Enter(giver, player);
         Engine.Run(2.1f);
         Assert.Equal(2, GameController.missionQtd);
@@ -150,6 +154,7 @@ public class MissionTests : World
         Assert.True(mission.isMissionFinished);
 
         Enter(giver, player);
+        Enter(giver, player);
         Engine.Run(2.1f);
         Assert.Equal(4, GameController.missionQtd);
         Assert.True(door.GetBool("Open001") && texts[11].GetComponent<Collider>().enabled);
@@ -192,6 +197,7 @@ public class MissionTests : World
         Assert.True(texts[4].GetComponent<MovingObjectGeneric>().enabled);
 
         gc.activatedCount = 18;
+        Enter(pc.gameObject, player);
         Enter(pc.gameObject, player);
         Assert.True(pc.pcActivated);
         Assert.False(items[0].activeSelf || items[1].activeSelf);

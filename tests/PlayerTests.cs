@@ -27,7 +27,7 @@ public class PlayerTests : World
         var keys = Add<PlayerMovement>("keys");
         keys.speed = 4; keys.player = keys.transform;
         var walker = Add<PlayerMovementAndroid>("walker");
-        walker.speed = 4; walker.player = walker.transform;
+        walker.speed = 4; walker.player = walker.transform; walker.touchPad = pad;
         var a = Anim(walker); var k = Anim(keys);
 
         pad.OnPointerDown(P(0, 0));
@@ -105,8 +105,9 @@ public class PlayerTests : World
         gc.BulletPack = 2;
         var count = Add<Text>("count", "FireCount");
         var fire = Add<TouchPadButton>("fire", "firePad");
-        Add<SimpleTouchPad>("pad", "touchPad");
+        var pad = Add<SimpleTouchPad>("pad", "touchPad");
         var gun = Add<PlayerShootAndroid>("gun");
+        gun.shootButton = fire;
         gun.gameObject.AddComponent<AudioSource>();
         gun.bullet = bullet; gun.fireRate = 0.5f;
         gun.spawnPoint = Obj("spawn").transform;
@@ -122,6 +123,8 @@ public class PlayerTests : World
         Assert.Equal("1", count.text);
         var flying = GameObject.FindWithTag("Bullet");
         Assert.Equal(new Vector3(10, 0, 0), flying.GetComponent<Rigidbody>().velocity);
+        pad.OnPointerDown(P(0, 0));
+        pad.OnDrag(P(5, 0));
         Engine.Run(0.6f);
         Assert.Equal("0", count.text);
         Assert.True(anim.GetBool("Reload"));
@@ -150,6 +153,7 @@ public class PlayerTests : World
         shipGun.gameObject.AddComponent<AudioSource>();
         shipGun.bullet = bullet; shipGun.fireRate = 0.5f;
         shipGun.spawnPoint = shipGun.transform;
+        shipGun.bulletDisplay = count;
         fire.OnPointerDown(P(0, 0));
         Engine.Frame(0.05f);
         Assert.Equal("1", count.text);
