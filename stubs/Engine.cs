@@ -46,7 +46,7 @@ namespace UnityEngine
                 if (Ready(due.owner)) Call(due.owner, due.method);
             }
             foreach (var c in coroutines.ToList())
-                if (!c.done && c.frame < Time.frameCount && (c.realtime ? (float)Time.realNow : Time.time) >= c.resumeAt) Step(c);
+                if (!c.done && c.frame < Time.frameCount && Now(c) >= c.resumeAt) Step(c);
             Send(all, "LateUpdate");
             foreach (var op in AsyncOperation.pending.ToList()) op.Advance();
             Input.EndFrame();
@@ -135,10 +135,11 @@ namespace UnityEngine
                 return;
             }
             c.frame = Time.frameCount;
-            c.realtime = c.routine.Current is WaitForSecondsRealtime;
-            c.resumeAt = c.routine.Current is WaitForSecondsRealtime r ? (float)Time.realNow + r.seconds
-                : Time.time + (c.routine.Current is WaitForSeconds w ? w.seconds : 0);
+            c.resumeAt = Now(c) + (c.routine.Current is WaitForSecondsRealtime r ? r.seconds : c.routine.Current is WaitForSeconds w ? w.seconds : 0);
         }
+
+        /// <summary>The clock a coroutine's wait runs on: real time for WaitForSecondsRealtime, else game time.</summary>
+        static float Now(Coroutine c) => c.routine.Current is WaitForSecondsRealtime ? (float)Time.realNow : Time.time;
 
         /// <summary>Calls a script's own method by name, with or without one argument.</summary>
         internal static object Call(MonoBehaviour mb, string name, object value = null)

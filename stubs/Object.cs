@@ -223,7 +223,7 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal float resumeAt;
         internal int frame;
-        internal bool done, realtime;
+        internal bool done;
     }
 
     public sealed class WaitForSeconds
