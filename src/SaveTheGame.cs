@@ -22,13 +22,13 @@ public class SaveTheGame : MonoBehaviour
 
     private void Start()
     {
-        sceneToSave = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
-        nameScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+        sceneToSave = SceneManager.GetActiveScene().buildIndex;
+        nameScene = SceneManager.GetActiveScene().name;
     }
 
     public void SaveGame()
     {
-        sceneToSave = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
+        sceneToSave = SceneManager.GetActiveScene().buildIndex;
 
         DataToSave.currentData = new DataToSave();
         DataToSave.currentData.sceneID = sceneToSave;
@@ -56,7 +56,7 @@ public class SaveTheGame : MonoBehaviour
     }
     public void SaveGameCashPos()
     {
-        sceneToSave = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
+        sceneToSave = SceneManager.GetActiveScene().buildIndex;
 
         // This variant fills no score, mission count or activated count, so those fields are saved
         // as 0 in this record.
