@@ -41,7 +41,7 @@ public class PlayerShootAndroid : MonoBehaviour
             bulletDisplay = GameObject.FindGameObjectWithTag("FireCount").GetComponent<Text>();
         }
         bulletLeft = GameController.Instance.BulletPack;
-        bulletDisplay.text = string.Empty + bulletLeft.ToString();
+        bulletDisplay.text = bulletLeft.ToString();
 
 
         if (shootButton == null)
@@ -95,7 +95,7 @@ public class PlayerShootAndroid : MonoBehaviour
             
                 Fire();
                 bulletLeft -= 1;
-                bulletDisplay.text = string.Empty + bulletLeft.ToString();           
+                bulletDisplay.text = bulletLeft.ToString();           
                 if(bulletLeft > 0)
                 {
                 shootButton.enabled = true;
@@ -177,6 +177,6 @@ public class PlayerShootAndroid : MonoBehaviour
         shootButton.canFire = false;
         bulletLeft = GameController.Instance.BulletPack;
         shootButton.enabled = true;
-        bulletDisplay.text = string.Empty + bulletLeft.ToString();
+        bulletDisplay.text = bulletLeft.ToString();
     }
 }

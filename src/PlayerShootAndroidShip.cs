@@ -41,7 +41,7 @@ public class PlayerShootAndroidShip : MonoBehaviour
             bulletDisplay = GameObject.FindGameObjectWithTag("FireCount").GetComponent<Text>();
         }
         bulletLeft = GameController.Instance.BulletPack;
-        bulletDisplay.text = string.Empty + bulletLeft.ToString();
+        bulletDisplay.text = bulletLeft.ToString();
 
 
         if (shootButton == null)
@@ -88,13 +88,13 @@ public class PlayerShootAndroidShip : MonoBehaviour
         {   
             Fire();
             bulletLeft -= 1;
-            bulletDisplay.text = string.Empty + bulletLeft.ToString();
+            bulletDisplay.text = bulletLeft.ToString();
             // The refill happens on the shot that empties the magazine, e.g. with BulletPack 20
             // the display goes from 1 straight to 20.
             if (bulletLeft <= 0)
             {
                 bulletLeft = GameController.Instance.BulletPack;
-                bulletDisplay.text = string.Empty + bulletLeft.ToString();
+                bulletDisplay.text = bulletLeft.ToString();
             }
         }
     

@@ -40,13 +40,13 @@ public class ScoreAndCash : MonoBehaviour {
         }
         
         scoreText = GameObject.FindWithTag("score").GetComponent<Text>();
-        scoreText.text = ""+GameController.Instance.score.ToString();
+        scoreText.text = GameController.Instance.score.ToString();
 
         cashText = GameObject.FindWithTag("cash").GetComponent<Text>();
         // Cash shows with a dollar sign, for example 250 as "$250".
         cashText.text = "$" + GameController.Instance.cash.ToString();
 
         healthPack = GameObject.FindWithTag("HealthPack").GetComponent<Text>();
-        healthPack.text = "" + GameController.Instance.healthPack.ToString();
+        healthPack.text = GameController.Instance.healthPack.ToString();
     }
 }
