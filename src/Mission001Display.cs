@@ -151,7 +151,7 @@ public class Mission001Display : MonoBehaviour {
 
         // Advances the shared mission number, e.g. 1 to 2, which Start and the cutscene key on.
         GameController.missionQtd++;
-        GameController.Instance.GetComponent<GameController>().missionFinished = true;
+        GameController.Instance.missionFinished = true;
 
         missionText[4].SetActive(false);
         missionText[5].SetActive(false);

@@ -168,7 +168,7 @@ public class Mission004Display : MonoBehaviour
     IEnumerator DisableMission()
     {
         yield return new WaitForSeconds(2f);
-        GameController.Instance.GetComponent<GameController>().missionFinished = true;
+        GameController.Instance.missionFinished = true;
     }
 
     IEnumerator ActivePlatform()

@@ -126,7 +126,7 @@ public class MissionDisplay : MonoBehaviour {
 
         // 0 becomes 1, which selects the cutscene and, on later loads, the branch in Awake.
         GameController.missionQtd++;
-        GameController.Instance.GetComponent<GameController>().missionFinished = true;
+        GameController.Instance.missionFinished = true;
 
         missionText[4].SetActive(true);
 
