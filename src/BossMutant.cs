@@ -169,7 +169,6 @@ public class BossMutant : MonoBehaviour
         Quaternion targetRotationSn = Quaternion.LookRotation(scenePositions[currentE].transform.position - transform.position);
         transform.rotation = Quaternion.Slerp(transform.rotation, targetRotationSn, speed * Time.deltaTime);
 
-        float range = Vector3.Distance(transform.position, scenePositions[currentE].transform.position);
         yield return new WaitForSeconds(3);
         // After the first wait the target switches to the second scene point.
         currentE = 1;
